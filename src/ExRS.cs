@@ -173,7 +173,7 @@ namespace Reinforcement_System
                                             BasicCharacterObject nexttell = NeedSpeakerinTeam();
                                             if (nexttell != null)
                                             {
-                                                MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL012} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, nexttell);
+                                                MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL012} Troops approaching, my Lady! It's our clan's banner leading the charge!"), 3000, nexttell);
                                             }
                                         }
                                         else
@@ -206,7 +206,7 @@ namespace Reinforcement_System
                                             BasicCharacterObject nexttell = NeedSpeakerinTeam();
                                             if (nexttell != null)
                                             {
-                                                MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL022} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, nexttell);
+                                                MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL022} Troops approaching, my Lady! It's our clan's banner leading the charge!"), 3000, nexttell);
                                             }
                                         }
                                         else
@@ -292,7 +292,7 @@ namespace Reinforcement_System
                                             BasicCharacterObject nexttell = NeedSpeakerinTeam();
                                             if (nexttell != null)
                                             {
-                                                MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL052} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, nexttell);
+                                                MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL052} Troops approaching, my Lady! It's our clan's banner leading the charge!"), 3000, nexttell);
                                             }
                                         }
                                         else
@@ -323,7 +323,7 @@ namespace Reinforcement_System
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL072} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL072} Troops approaching, my Lady! It's our clan's banner leading the charge!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
@@ -422,7 +422,7 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL123} Fear not my lord! Together, we shall emerge victorious. Onward, warriors, for we are with you!"), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL123} Fear not my lady! Together, we shall emerge victorious. Onward, warriors, for we are with you!"), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
                                         }
                                     }
 

@@ -40,7 +40,7 @@ public class ExRSTests
 
         string[] lines = world.Lines();
         Assert.Equal(new[] { "[chat] Royal army joined the fray as an ally.", "[quick] Soldier:  My Lady, reinforcements from our allies have reached the battlefield!", "[chat] Royal army joined the fray as an ally." }, lines[..3]);
-        Assert.Contains(lines[3], new[] { lines[1], "[quick] Soldier:  Troops approaching, my Lord! It's our clan's banner leading the charge!", "[quick] Father:  I stand by your side, my daugther." });
+        Assert.Contains(lines[3], new[] { lines[1], "[quick] Soldier:  Troops approaching, my Lady! It's our clan's banner leading the charge!", "[quick] Father:  I stand by your side, my daugther." });
     }
 
     [Fact]
