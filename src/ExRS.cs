@@ -139,7 +139,7 @@ namespace Reinforcement_System
                         {
                             // From here on the leader hero usually speaks, so party.LeaderHero
                             // must be non-null for these relations. A leaderless party would throw
-                            // at the cast.
+                            // at party.LeaderHero.CharacterObject.
                             switch (relation)
                             {
                                 // Father, Mother and HusbandWife share one pattern: a roll of 1
@@ -160,9 +160,9 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            // The explicit cast passes the hero's CharacterObject
-                                            // as the speaker portrait for the quick message.
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL011} I stand by your side, my son."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            // The hero's CharacterObject is passed as the speaker
+                                            // portrait for the quick message.
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL011} I stand by your side, my son."), 3000, party.LeaderHero.CharacterObject);
                                         }
 
                                     }
@@ -178,7 +178,7 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL013} I stand by your side, my daugther."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL013} I stand by your side, my daugther."), 3000, party.LeaderHero.CharacterObject);
                                         }
 
                                     }
@@ -196,7 +196,7 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL021} I stand by your side, my son."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL021} I stand by your side, my son."), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     else
@@ -211,7 +211,7 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL023} I stand by your side, my daugther."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL023} I stand by your side, my daugther."), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     break;
@@ -222,22 +222,22 @@ namespace Reinforcement_System
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL030} Brother! Together, side by side!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL030} Brother! Together, side by side!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL031} I stand by your side my brother."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL031} I stand by your side my brother."), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     else
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL032} Sister! Together, side by side!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL032} Sister! Together, side by side!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL033} I stand by your side, sister."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL033} I stand by your side, sister."), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     break;
@@ -248,11 +248,11 @@ namespace Reinforcement_System
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL040} Dad! Wait a little bit!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL040} Dad! Wait a little bit!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL041} Father, I've just arrived!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL041} Father, I've just arrived!"), 3000, party.LeaderHero.CharacterObject);
                                         }
 
                                     }
@@ -260,11 +260,11 @@ namespace Reinforcement_System
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL042} Mom! Wait a little bit!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL042} Mom! Wait a little bit!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL043} Mother, I've just arrived!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL043} Mother, I've just arrived!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     break;
@@ -282,7 +282,7 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL051} I stand by your side, my love."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL051} I stand by your side, my love."), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     else
@@ -297,13 +297,13 @@ namespace Reinforcement_System
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL053} I stand by your side, my love."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL053} I stand by your side, my love."), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     break;
                                 // An ex-spouse has a single line whatever the roll or gender.
                                 case CoreRS.Malfoyenum.exHusbandWife:
-                                    MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL060} You're in trouble, my old love."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                    MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL060} You're in trouble, my old love."), 3000, party.LeaderHero.CharacterObject);
                                     break;
                                 // Wanderers have the leader speak even the clan-banner line that
                                 // other relations hand to a soldier.
@@ -312,43 +312,43 @@ namespace Reinforcement_System
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL070} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL070} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL071} My lord, I've just arrived!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL071} My lord, I've just arrived!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     else
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL072} Troops approaching, my Lady! It's our clan's banner leading the charge!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL072} Troops approaching, my Lady! It's our clan's banner leading the charge!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL073} My lady, I've just arrived!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL073} My lady, I've just arrived!"), 3000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     break;
                                 case CoreRS.Malfoyenum.etcClanMember:
                                     if (randomInt == 1)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL080} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL080} Troops approaching, my Lord! It's our clan's banner leading the charge!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL081} For the clan!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL081} For the clan!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     break;
                                 case CoreRS.Malfoyenum.Friend:
                                     if (randomInt == 1)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL090} I'll help you, friend!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL090} I'll help you, friend!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL091} Everyone, Charge!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL091} Everyone, Charge!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     break;
                                 // An allied leader tagged Enemy still joins on the player's side.
@@ -356,11 +356,11 @@ namespace Reinforcement_System
                                 case CoreRS.Malfoyenum.Enemy:
                                     if (randomInt == 1)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL100} I'm not out here battling for your sake; it's all about taking down my own enemies, not doing you any favors."), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL100} I'm not out here battling for your sake; it's all about taking down my own enemies, not doing you any favors."), 5000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL101} I'm just here to do what I have to do."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL101} I'm just here to do what I have to do."), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     break;
                                 // For the King relation the ruler's own gender, not the player's,
@@ -407,22 +407,22 @@ namespace Reinforcement_System
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL120} For the King!"), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL120} For the King!"), 5000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL121} Fear not my lord! Together, we shall emerge victorious. Onward, warriors, for we are with you!"), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL121} Fear not my lord! Together, we shall emerge victorious. Onward, warriors, for we are with you!"), 5000, party.LeaderHero.CharacterObject);
                                         }
                                     }
                                     else
                                     {
                                         if (randomInt == 1)
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL122} For the Queen!"), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL122} For the Queen!"), 5000, party.LeaderHero.CharacterObject);
                                         }
                                         else
                                         {
-                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL123} Fear not my lady! Together, we shall emerge victorious. Onward, warriors, for we are with you!"), 5000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                            MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL123} Fear not my lady! Together, we shall emerge victorious. Onward, warriors, for we are with you!"), 5000, party.LeaderHero.CharacterObject);
                                         }
                                     }
 
@@ -452,7 +452,7 @@ namespace Reinforcement_System
                                 case CoreRS.Malfoyenum.Unknown:
                                     if (randomInt == 1)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL150} I'm here to help you!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL150} I'm here to help you!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
@@ -483,37 +483,37 @@ namespace Reinforcement_System
                                 case CoreRS.Malfoyenum.Siblings:
                                     if (!Hero.MainHero.IsFemale)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL034} Brother, I'm just here to do what I have to do."), 4000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL034} Brother, I'm just here to do what I have to do."), 4000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL035} Sister, I'm just here to do what I have to do."), 4000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL035} Sister, I'm just here to do what I have to do."), 4000, party.LeaderHero.CharacterObject);
                                     }
                                     break;
                                 case CoreRS.Malfoyenum.SonDauther:
                                     if (!Hero.MainHero.IsFemale)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL044} Father, Take my sword!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL044} Father, Take my sword!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL045} Mother, Take my sword!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL045} Mother, Take my sword!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     break;
                                 case CoreRS.Malfoyenum.exHusbandWife:
-                                    MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL064} Hey my old love, take my blade!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                    MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL064} Hey my old love, take my blade!"), 3000, party.LeaderHero.CharacterObject);
                                     break;
                                 case CoreRS.Malfoyenum.Friend:
-                                    MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL094} I'll do what I must, my friend."), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                    MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL094} I'll do what I must, my friend."), 3000, party.LeaderHero.CharacterObject);
                                     break;
                                 case CoreRS.Malfoyenum.Enemy:
                                     if (randomInt == 1)
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL104} I'm here to punish you!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL104} I'm here to punish you!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     else
                                     {
-                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL105} I'll kill you!"), 3000, (BasicCharacterObject)party.LeaderHero.CharacterObject);
+                                        MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL105} I'll kill you!"), 3000, party.LeaderHero.CharacterObject);
                                     }
                                     break;
                                 default:
