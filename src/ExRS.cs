@@ -64,20 +64,20 @@ namespace Reinforcement_System
                         // The sound event is created on the mission scene, so Mission.Current must
                         // not be null here. The event ids name sound events that the add-on has to
                         // register.
-                        SoundEvent SoundEvent = SoundEvent.CreateEvent(SoundEvent.GetEventIdFromString("malbandit0"), Mission.Current.Scene);
-                        SoundEvent.Play();
+                        SoundEvent soundEvent = SoundEvent.CreateEvent(SoundEvent.GetEventIdFromString("malbandit0"), Mission.Current.Scene);
+                        soundEvent.Play();
                     }
                     else if (randomInt == 1)
                     {
                         MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL141} Your money, Or your life?"), 3000, speaker);
-                        SoundEvent SoundEvent = SoundEvent.CreateEvent(SoundEvent.GetEventIdFromString("malbandit1"), Mission.Current.Scene);
-                        SoundEvent.Play();
+                        SoundEvent soundEvent = SoundEvent.CreateEvent(SoundEvent.GetEventIdFromString("malbandit1"), Mission.Current.Scene);
+                        soundEvent.Play();
                     }
                     else
                     {
                         MBInformationManager.AddQuickInformation(new TextObject("{=RSMAL142} Less talking! More raiding!"), 3000, speaker);
-                        SoundEvent SoundEvent = SoundEvent.CreateEvent(SoundEvent.GetEventIdFromString("malbandit2"), Mission.Current.Scene);
-                        SoundEvent.Play();
+                        SoundEvent soundEvent = SoundEvent.CreateEvent(SoundEvent.GetEventIdFromString("malbandit2"), Mission.Current.Scene);
+                        soundEvent.Play();
                     }
                 }
                 else
@@ -589,18 +589,18 @@ namespace Reinforcement_System
                 }
                 // ToList copies the active agents, so removing the main agent leaves the team's
                 // own collection unchanged.
-                List<Agent> agents1 = Mission.Current.PlayerTeam.ActiveAgents.ToList();
+                List<Agent> agents = Mission.Current.PlayerTeam.ActiveAgents.ToList();
                 // The player's own agent is removed so the player never comments to themselves.
-                if (agents1.Contains(Mission.Current.MainAgent))
+                if (agents.Contains(Mission.Current.MainAgent))
                 {
-                    agents1.Remove(Mission.Current.MainAgent);
+                    agents.Remove(Mission.Current.MainAgent);
                 }
 
                 // ToList never returns null, so this check always passes. An empty list is handled
                 // by the null check on the chosen agent.
-                if (agents1 != null)
+                if (agents != null)
                 {
-                    Agent nextSpeaker = agents1.GetRandomElement();
+                    Agent nextSpeaker = agents.GetRandomElement();
                     if(nextSpeaker != null)
                     {
                         return nextSpeaker.Character;
